@@ -80,7 +80,7 @@ public class UIPanel_ResultControl : MonoBehaviour {
 
 	public void LevelRewardResultOK()
 	{
-		m_Selecttreasure.SetActive(false);
+		m_ClearLevelReward.SetActive(false);
 		m_FailStage.SetActive(true);
 	}
 }

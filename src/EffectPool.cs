@@ -1,0 +1,3 @@
+public class EffectPool : Pool<EffectPool>
+{
+}
