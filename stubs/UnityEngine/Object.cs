@@ -30,7 +30,9 @@ namespace UnityEngine
 			GameObject copy = GameObject.Copy((GameObject)original, null, map);
 			foreach (Object obj in map.Values)
 			{
-				for (Type t = obj.GetType(); obj is Component && t != typeof(Object); t = t.BaseType)
+				if (!(obj is Component))
+					continue;
+				for (Type t = obj.GetType(); t != typeof(Object); t = t.BaseType)
 				{
 					foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					{

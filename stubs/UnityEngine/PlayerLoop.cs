@@ -32,12 +32,14 @@ namespace UnityEngine
 			List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
 			foreach (GameObject obj in m_Objects.ToArray())
 			{
-				if (obj.activeInHierarchy && obj.GetComponent<Rigidbody2D>() != null)
-					obj.GetComponent<Rigidbody2D>().Step(Time.deltaTime);
+				Rigidbody2D body = obj.GetComponent<Rigidbody2D>();
+				if (body != null && obj.activeInHierarchy)
+					body.Step(Time.deltaTime);
 				foreach (Component component in obj.m_Components)
 				{
-					if (component is MonoBehaviour && ((MonoBehaviour)component).m_Enabled)
-						behaviours.Add((MonoBehaviour)component);
+					MonoBehaviour behaviour = component as MonoBehaviour;
+					if (behaviour != null && behaviour.m_Enabled)
+						behaviours.Add(behaviour);
 				}
 			}
 			foreach (MonoBehaviour behaviour in behaviours)
