@@ -55,10 +55,10 @@ public class Hat : Unit
 		{
 		case "hat":
 			// Plain hats turn gray while the special attack is active and otherwise follow the
-			// wearer's base colour; this needs SetHat to have supplied a character.
+			// wearer's base colour; a hat with no wearer keeps its colour.
 			if(SpecialAttackManager.Instance.IsTheOneActive)
 				GetRenderer.color = Color.gray;
-			else
+			else if(_char != null)
 				GetRenderer.color = _char.BaseColor;
 			break;
 		case "crown_fall":
@@ -80,10 +80,10 @@ public class Hat : Unit
     public void SetHat(Character c, string type)
     {
         m_HatType = type;
+        _char = c;
         if(c != null)
         {
             c.IsHat = true;
-            _char = c;
         }
         SetHatImage();
     }

@@ -338,7 +338,7 @@ public class UIPanel_Result : MonoBehaviour {
 				string resultStar = "StarEffect";
 
 				iMoneyResultFactor = 0;
-				_Factor = RewardManager.Instance.RewardLifeFactor.ToString();
+				_Factor = RewardManager.Instance.RewardLifeFactor.ToString(System.Globalization.CultureInfo.InvariantCulture);
 				// The life factor is matched by its string form. Only 1, 1.2 and 1.4 map to 1 to 3
 				// money decorations and to the "StarEffect1" to "StarEffect3" clips; any other
 				// value leaves 0 and plays "StarEffect0".

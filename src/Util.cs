@@ -40,6 +40,7 @@ public class Util
 				_whiteTexture.SetPixel(1, 0, Color.white);
 				_whiteTexture.SetPixel(0, 1, Color.white);
 				_whiteTexture.SetPixel(1, 1, Color.white);
+				_whiteTexture.Apply();
 			}
 			return _whiteTexture;
 		}
@@ -114,7 +115,7 @@ public class Util
 	{
         const float BORDER = 1.0f;
         Rect boundBox = new Rect(x, y, width, height);
-		Rect gaugeBar = new Rect(x + BORDER, y + BORDER, (width - (BORDER * 2)) * percentage, height - BORDER);
+		Rect gaugeBar = new Rect(x + BORDER, y + BORDER, (width - (BORDER * 2)) * percentage, height - (BORDER * 2));
 		// draw col of border
 
 		GUI.skin.box.normal.background = whiteTexture;
@@ -326,7 +327,7 @@ public class Util
 		{
 			if ( PlayerInfo.Instance.m_Stamina > PlayerInfo.Instance.m_StaminaMax )
 			{
-				return "+" + (PlayerInfo.Instance.m_Stamina - 5);
+				return "+" + (PlayerInfo.Instance.m_Stamina - PlayerInfo.Instance.m_StaminaMax);
 			}
 			else
 			{

@@ -24,7 +24,7 @@ public class VersionManager : MonoBehaviour
         string txt = string.Empty;
         string line = string.Empty;
 
-        StreamReader sr = new StreamReader(Application.dataPath + "/Resources/" + fileName);
+        StreamReader sr = File.Exists(Application.dataPath + "/Resources/" + fileName) ? new StreamReader(Application.dataPath + "/Resources/" + fileName) : null;
         if (sr == null)
         {
             print("Error : " + Application.dataPath + "/Resources/" + fileName);

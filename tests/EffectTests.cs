@@ -42,6 +42,12 @@ public class EffectTests
 		Assert.True(again.rigidbody2D.isKinematic);
 		again.Destroy();
 		Assert.False(again.gameObject.activeSelf);
+
+		SpecialAttackManager.Instance.IsTheOneActive = false;
+		Hat bare = ItemPool.Spawn(scene.m_HatPrefab).GetComponent<Hat>();
+		bare.SetHat(null, "hat");
+		Steps(1);
+		Assert.Equal(Color.gray, bare.GetRenderer.color);
 	}
 
 	[Theory]

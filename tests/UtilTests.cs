@@ -66,6 +66,8 @@ public class UtilTests
 		Assert.Equal("MAX", Util.StaminaLabelToString(30));
 		PlayerInfo.Instance.m_Stamina = 7;
 		Assert.Equal("+2", Util.StaminaLabelToString(30));
+		PlayerInfo.Instance.m_StaminaMax = 6;
+		Assert.Equal("+1", Util.StaminaLabelToString(30));
 		PlayerInfo.Instance.m_Stamina = 3;
 		Assert.Equal("2:05", Util.StaminaLabelToString(125));
 	}
@@ -77,7 +79,7 @@ public class UtilTests
 		Util.DrawGauge(10f, 20f, 100f, 10f, 0.5f);
 		Assert.Equal(new Rect(10f, 20f, 100f, 10f), GUI.boxes[0].Key);
 		Assert.Equal(Color.black, GUI.boxes[0].Value);
-		Assert.Equal(new Rect(11f, 21f, 49f, 9f), GUI.boxes[1].Key);
+		Assert.Equal(new Rect(11f, 21f, 49f, 8f), GUI.boxes[1].Key);
 		Assert.Equal(Color.yellow, GUI.boxes[1].Value);
 		Assert.Same(Util.whiteTexture, GUI.skin.box.normal.background);
 	}

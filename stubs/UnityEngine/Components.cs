@@ -145,6 +145,13 @@ namespace UnityEngine
 		{
 			m_Pixels[y * m_Width + x] = color;
 		}
+
+		/// <summary>
+		/// Nothing is drawn here, so there is no GPU copy to upload the pixels to.
+		/// </summary>
+		public void Apply()
+		{
+		}
 	}
 
 	/// <summary>
