@@ -21,8 +21,7 @@ public static class AndroidUtil
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
-            AndroidJavaObject ret =  jc.GetStatic<AndroidJavaObject>("currentActivity");
-            return ret;
+            return jc.GetStatic<AndroidJavaObject>("currentActivity");
         }
     }
 }

@@ -497,7 +497,7 @@ public class UIPanel_Result : MonoBehaviour {
 
 		// If no step's threshold was passed, iNeedPoint stays 0 and the division is by zero,
 		// giving a non-finite float.
-		return (float)iGap/(float)iNeedPoint*100.0f + iCurStep*100.0f;
+		return (float)iGap/iNeedPoint*100.0f + iCurStep*100.0f;
 	}
 
 	////승리시 재화결과 세팅

@@ -233,8 +233,8 @@ public class Util
 	{
 		string strTimeRemain = string.Empty;
 		
-		DateTime time2 =time.AddHours((double)iCheckHour);
-		TimeSpan span = time2 - DateTime.Now;
+		DateTime endTime =time.AddHours(iCheckHour);
+		TimeSpan span = endTime - DateTime.Now;
 		if (span.Ticks > 0)
 		{
 			strTimeRemain = Util.ToRemainTimeString(span);
