@@ -262,8 +262,8 @@ public class Util
 	/// </summary>
 	public static Vector3 Convert3DToNGUI(Vector3 pos, float z)
 	{
-		Vector3 screenPos = Camera.main.WorldToViewportPoint(pos);
-		Vector3 world = UICamera.mainCamera.ViewportToWorldPoint(screenPos);
+		Vector3 viewportPos = Camera.main.WorldToViewportPoint(pos);
+		Vector3 world = UICamera.mainCamera.ViewportToWorldPoint(viewportPos);
 		world.z = z;
 		return world;
 	}
