@@ -24,10 +24,12 @@ public class VersionManager : MonoBehaviour
         string txt = string.Empty;
         string line = string.Empty;
 
-        StreamReader sr = File.Exists(Application.dataPath + "/Resources/" + fileName) ? new StreamReader(Application.dataPath + "/Resources/" + fileName) : null;
+        string path = Application.dataPath + "/Resources/" + fileName;
+
+        StreamReader sr = File.Exists(path) ? new StreamReader(path) : null;
         if (sr == null)
         {
-            print("Error : " + Application.dataPath + "/Resources/" + fileName);
+            print("Error : " + path);
             return txt;
         }
 
